@@ -108,6 +108,37 @@ public partial class RMScript : RandomMap
 		}
 	}
 
+	private const int babylonianBasinMapSizeBaseSmall = 240;
+	private const int babylonianBasinMapSizeBaseMedium = 280;
+	private const int babylonianBasinMapSizeBaseLarge = 320;
+	private const int babylonianBasinMapSizeBaseHuge = 360;
+	private const float babylonianBasinMapSizeScaleTeamOfOne = 1.0f;
+	private const float babylonianBasinMapSizeScaleTeamOfTwo = 1.25f;
+	private const float babylonianBasinMapSizeScaleTeamOfThree = 1.5f;
+	private const float babylonianBasinMapSizeScaleTeamOfFour = 1.75f;
+
+	/// <summary>
+	/// Generates the Babylonian Basin map, the map's entry that the game calls with its settings
+	/// </summary>
+	/// <param name="settingFormation">Game assigned formation</param>
+	/// <param name="settingMapSize">0 small, 1 medium, 2 large, 3 huge</param>
+	/// <param name="gameMode">Game assigned mode</param>
+	public void loadBabylonianBasin(int settingFormation, int settingMapSize, mapLoaderGameModeTypes gameMode)
+	{
+		//Size the map for the largest of the two teams
+		setBabylonianBasinMapSizeArray((cNumberNonSpectatorPlayers + 1) / 2);
+		SetMapSize(mapSizeArray[settingMapSize]);
+		setBabylonianBasinMapTerrain();
+
+		spawn = RandomInt(1, 2);
+		placeMapPlayersBabylonianBasin(settingFormation, settingMapSize, gameMode);
+
+		for (int team = 0; team < 2; team++)
+		{
+			UtilsEC_AddMarketManager(team, 1000, 300, -100, 100, 60.0f);
+		}
+	}
+
     private void setBabylonianBasinMapSizeArray(int maxTeam) {
         float mapScale = 1f;
         switch (maxTeam) {
