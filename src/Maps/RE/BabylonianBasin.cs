@@ -62,49 +62,49 @@ public partial class RMScript : RandomMap
 		for (int i = 1; i < 6; i++)
 		{
 			//Select the loop relevant resources and building based on the iteration
-			string buildingName = "food";
-			string surplusResource = "gold";
+			string surplusResource = "food";
+			string neededResource = "gold";
 			if (i == 2)
 			{
 				//Wood-gold purchases
-				buildingName = "wood";
-				surplusResource = "gold";
+				surplusResource = "wood";
+				neededResource = "gold";
 			}
 			else if (i == 3) 
 			{
 				//Stone-gold purchases
-				buildingName = "stone";
-				surplusResource = "gold";
+				surplusResource = "stone";
+				neededResource = "gold";
 			}
 			else if (i == 4)
 			{
 				//Gold-food purchases
-				buildingName = "gold";
-				surplusResource = "food";
+				surplusResource = "gold";
+				neededResource = "food";
 			}
 			else if (i == 5)
 			{
 				//Gold-wood purchases
-				buildingName = "gold";
-				surplusResource = "wood";
+				surplusResource = "gold";
+				neededResource = "wood";
 			}
 
 			//Generate the core of the rule
-			string rule_name = UtilsCH_GetPlayerCivUnitBySuffix(nPlayer, "Bldg_Market");
-			CreateTrigger("UtilsEC_P" + nPlayer + "_START_" + buildingName + "_TO_" + surplusResource, true, false, true);
+			string marketName = UtilsCH_GetPlayerCivUnitBySuffix(nPlayer, "Bldg_Market");
+			CreateTrigger("UtilsEC_P" + nPlayer + "_START_" + surplusResource + "_TO_" + neededResource, true, false, true);
 
 			//Write each of the creation conditions and actions
 			//Create condition for the evaluation to begin on a delay
 			TriggerCondition_Timer(nBaseInterval + (i * 7.0f));
 
 			//Write player has markets built, player has surplus, player lacks the needed resource conditions
-			TriggerCondition_PlayerUnitCount(nPlayer, rule_name, ">", 0);
-			TriggerCondition_PlayerResourceCount(nPlayer, buildingName, ">", nCheckSurplusAmt);
-			TriggerCondition_PlayerResourceCount(nPlayer, surplusResource, "<", nCheckNeedAmt);
+			TriggerCondition_PlayerUnitCount(nPlayer, marketName, ">", 0);
+			TriggerCondition_PlayerResourceCount(nPlayer, surplusResource, ">", nCheckSurplusAmt);
+			TriggerCondition_PlayerResourceCount(nPlayer, neededResource, "<", nCheckNeedAmt);
 
 			//Add nSurplusDelta and nNeedDelta resources to the player
-			TriggerEffect_GrantResources(nPlayer, buildingName, nSurplusDelta);
-			TriggerEffect_GrantResources(nPlayer, surplusResource, nNeedDelta);
+			TriggerEffect_GrantResources(nPlayer, surplusResource, nSurplusDelta);
+			TriggerEffect_GrantResources(nPlayer, neededResource, nNeedDelta);
 		}
 	}
 
