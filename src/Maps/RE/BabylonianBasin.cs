@@ -159,7 +159,7 @@ public partial class RMScript : RandomMap
         mapSizeArray = new int[]{ (int)(babylonianBasinMapSizeBaseSmall * mapScale), (int)(babylonianBasinMapSizeBaseMedium * mapScale), (int)(babylonianBasinMapSizeBaseLarge * mapScale), (int)(babylonianBasinMapSizeBaseHuge * mapScale) };
     }
 
-	private void placeMapPlayersBabylonianBasin(int settingFormation, int settingMapSize, RMScript.mapLoaderGameModeTypes gameMode)
+	private void placeMapPlayersBabylonianBasin(int settingFormation, int settingMapSize, mapLoaderGameModeTypes gameMode)
 	{
 		// Map-specific player placement here.
 
